@@ -249,23 +249,21 @@ public class inventoryManagement : MonoBehaviour
 
     public void SellItem(string type, string quantity)
     {
-        int one = 1;
-
         if (quantity == "1")
         {
             switch (type)
             {
                 case "apple":
-                    numbOfApple += 1;
+                    Sell1Apple();
                     break;
                 case "grape":
-                    numbOfGrapes += 1;
+                    Sell1Grape();
                     break;
                 case "applecider":
-                    numbOfAppleCider += 1;
+                    Sell1Cider();
                     break;
                 case "wine":
-                    numbOfWine += 1;
+                    Sell1Wine();
                     break;
             }
         }
@@ -274,20 +272,16 @@ public class inventoryManagement : MonoBehaviour
             switch (type)
             {
                 case "apple":
-                    GameManager.Singleton().ChangeCash(numbOfApple * appleSellCost);
-                    one = numbOfApple = 0;
+                    SellAllApples();
                     break;
                 case "grape":
-                    GameManager.Singleton().ChangeCash(numbOfGrapes * grapeSellCost);
-                    one = numbOfGrapes = 0;
+                    SellAllGrapes();
                     break;
                 case "applecider":
-                    GameManager.Singleton().ChangeCash(numbOfAppleCider * appleCiderSellCost);
-                    one = numbOfAppleCider = 0;
+                    SellAllCider();
                     break;
                 case "wine":
-                    GameManager.Singleton().ChangeCash(numbOfWine * wineSellCost);
-                    one = numbOfWine = 0;
+                    SellAllWine();
                     break;
             }
         }
