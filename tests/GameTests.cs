@@ -23,8 +23,6 @@ public class GameTests
 
     static GameObject[] Find(string name) => Scene.Objects.Where(o => o.name == name).ToArray();
 
-    static string Cash() => "$" + GameManager.Singleton().GetCurrentCash();
-
     [Fact]
     public void StartingShowsTheCashAndHidesThePanels()
     {
@@ -88,7 +86,7 @@ public class GameTests
         SpriteRenderer preview = Find("SiloBuildingHover(Clone)")[0].GetComponent<SpriteRenderer>();
         Assert.Equal(new Color(1.0f, 0.4f, 0.4f, 0.7f), preview.color);
         Assert.Single(Find("SiloBuilding(Clone)"));
-        Assert.Equal("$1000", Cash());
+        Assert.Equal("$1000", scene.cashText.text);
 
         scene.Do("mouse 3 3");
         Assert.Equal(Color.white, preview.color);
