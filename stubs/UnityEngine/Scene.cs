@@ -37,7 +37,7 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => !b.started && b.gameObject.live))
             {
                 behaviour.started = true;
-                Send(behaviour.gameObject, "Start");
+                SendTo(behaviour, "Start");
             }
 
             List<Collider2D> colliders = Live<Collider2D>();
