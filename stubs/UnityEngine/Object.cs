@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Scene.Objects.SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return Scene.Live<T>().FirstOrDefault();
         }
 
         public static T Instantiate<T>(T original) where T : Object

@@ -85,7 +85,7 @@ namespace UnityEngine
             all.RemoveAll(o => o.destroyed);
         }
 
-        static List<T> Live<T>() => Objects.SelectMany(o => o.components).OfType<T>().ToList();
+        internal static List<T> Live<T>() => Objects.SelectMany(o => o.components).OfType<T>().ToList();
 
         static bool Overlap(Collider2D collider, Vector3 position, Vector2 size)
         {
