@@ -11,7 +11,7 @@ public class farmHoverItem : MonoBehaviour
     {
 
         collisions = 0;
-        startMaterial = gameObject.GetComponent<SpriteRenderer>().color;
+        startColor = gameObject.GetComponent<SpriteRenderer>().color;
     }
 
     // Update is called once per frame
@@ -49,7 +49,7 @@ public class farmHoverItem : MonoBehaviour
         }
         else
         {
-            GetComponent<SpriteRenderer>().color = startMaterial;
+            GetComponent<SpriteRenderer>().color = startColor;
         }
     }
 
@@ -62,7 +62,7 @@ public class farmHoverItem : MonoBehaviour
         }
     }
 
-    private Color startMaterial;
+    private Color startColor;
 
     private int collisions;
 }
