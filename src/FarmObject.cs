@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for crop farms. It is charged on Start, grows for mGrowthSpeed seconds, then yields
+/// Base for crop farms. It is charged on Start, grows for mGrowthTime seconds, then yields
 /// mMaxBatch items when clicked and storage allows.
 /// </summary>
 public class FarmObject : MonoBehaviour {
@@ -10,7 +10,7 @@ public class FarmObject : MonoBehaviour {
     //temporary health
     protected int mHealth;
     protected int mMaxBatch;
-    protected float mGrowthSpeed;
+    protected float mGrowthTime;
     protected int mCost;
 
     private bool isGrown;
@@ -26,17 +26,17 @@ public class FarmObject : MonoBehaviour {
     {
     }
 
-    public FarmObject(hoverItemController.farmTypes type, int health, float growthSpeed, int cost)
+    public FarmObject(hoverItemController.farmTypes type, int health, float growthTime, int cost)
     {
         FarmType = type;
         mHealth = health;
-        mGrowthSpeed = growthSpeed;
+        mGrowthTime = growthTime;
         mMaxBatch = 20;
         mCost = cost;
 
         // Ten icon steps over the growth time, so a 10-second farm shows a new icon every 1
         // second.
-        showNextIconTimerStartValue = mGrowthSpeed / 10.0f;
+        showNextIconTimerStartValue = mGrowthTime / 10.0f;
         showNextIconTimer = showNextIconTimerStartValue;
     }
 
@@ -60,9 +60,9 @@ public class FarmObject : MonoBehaviour {
     {
         if (!isGrown)
         {
-            // mGrowthSpeed also serves as the remaining growth time and counts down to zero.
-            mGrowthSpeed -= Time.deltaTime;
-            if (mGrowthSpeed <= 0.0f)
+            // mGrowthTime also serves as the time left to grow and counts down to zero.
+            mGrowthTime -= Time.deltaTime;
+            if (mGrowthTime <= 0.0f)
             {
                 isGrown = true;
                 basket.SetActive(true);
