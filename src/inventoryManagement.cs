@@ -82,8 +82,8 @@ public class inventoryManagement : MonoBehaviour
         WineTextAmount.text = numbOfWine.ToString();
 
         // Drinks the current stock could make at 5 crops each, so 23 apples show 4.
-        appleCiderRecipeTextAmount.text = (numbOfApple / 5).ToString();
-        wineRecipeTextAmount.text = (numbOfGrapes / 5).ToString();
+        appleCiderRecipeTextAmount.text = (numbOfApple / costOfCider).ToString();
+        wineRecipeTextAmount.text = (numbOfGrapes / costOfWine).ToString();
     }
 
     public void placeFarmItemInInventory(hoverItemController.farmTypes type, int amount)
@@ -339,7 +339,7 @@ public class inventoryManagement : MonoBehaviour
     int wineSellCost = 200;
 
     /// <summary>
-    /// Crops per drink. The recipe labels divide by a literal 5, so keep the two in step.
+    /// Crops per drink; the recipe labels divide by these too.
     /// </summary>
     int costOfCider = 5;
     int costOfWine = 5;
