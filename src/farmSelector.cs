@@ -18,21 +18,17 @@ public class farmSelector : MonoBehaviour {
     {
         // Any earlier preview is removed first, so only one follows the mouse.
         hoverItemController.Singleton().DestroyCurrentItem();
-        GameObject temp;
         // Each selector spawns the preview prefab that matches its own farmType.
         switch (farmType)
         {
             case hoverItemController.farmTypes.APPLE_FARM:
-                temp = (GameObject)Instantiate(appleFarmHover);
-                hoverItemController.Singleton().SetHoverItem(temp);
+                hoverItemController.Singleton().SetHoverItem(Instantiate(appleFarmHover));
                 break;
             case hoverItemController.farmTypes.GRAPE_FARM:
-                temp = (GameObject)Instantiate(grapeFarmHover);
-                hoverItemController.Singleton().SetHoverItem(temp);
+                hoverItemController.Singleton().SetHoverItem(Instantiate(grapeFarmHover));
                 break;
             case hoverItemController.farmTypes.SILO_BUILDING:
-                temp = (GameObject)Instantiate(siloBuildingHover);
-                hoverItemController.Singleton().SetHoverItem(temp);
+                hoverItemController.Singleton().SetHoverItem(Instantiate(siloBuildingHover));
                 break;
         }
         // This type decides which real building PlaceItem spawns; a type without a case here
